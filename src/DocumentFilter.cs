@@ -4,11 +4,8 @@ using Swashbuckle.AspNetCore.SwaggerGen;
 
 namespace Moonlit.Boot.Swashbuckle;
 
-public class DocumentFilter
-    (string appName) : IDocumentFilter
+public class DocumentFilter(string appName) : IDocumentFilter
 {
-    private readonly string _appName = appName;
-
     /// <summary>
     /// Tags the whole document with the configured service name under "x-sysato-service".
     /// </summary>
@@ -16,7 +13,7 @@ public class DocumentFilter
     {
         var obj = new OpenApiObject
         {
-            { "name", new OpenApiString(_appName) }
+            { "name", new OpenApiString(appName) }
         };
         swaggerDoc.Extensions.Add("x-sysato-service", obj);
     }
