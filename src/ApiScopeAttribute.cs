@@ -7,7 +7,7 @@ namespace Moonlit.Boot.Swashbuckle;
 /// list.
 /// </summary>
 [AttributeUsage(AttributeTargets.Method, AllowMultiple = true, Inherited = true)]
-public sealed class ApiScopeAttribute(string tagName) : Attribute, IApiScope
+public sealed class ApiScopeAttribute(string scope) : Attribute, IApiScope
 {
-    public string ApiScope { get; } = tagName;
+    public string ApiScope { get; } = scope;
 }
